@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Contains methods handling the player's proximity to thresholds.
+/// </summary>
+public class withinThreshold : MonoBehaviour
+{
+    public List<GameObject> workersWithin = new List<GameObject>();
+
+    /// <summary>
+    /// Collider class passively looking for player proximity.
+    /// </summary>
+    /// <param name="other">the collider</param>
+    void OnTriggerEnter(Collider other) {
+        // Tracks objects tagged NPC. The Contains check keeps a worker listed only once if Enter
+        // fires again, for example from a second collider.
+        if (other.CompareTag("NPC") && !workersWithin.Contains(other.gameObject)) {
+            workersWithin.Add(other.gameObject);
+        }
+    }
+
+    /// <summary>
+    /// Collider class passively indicating the player's collider has exited a collider.
+    /// </summary>
+    /// <param name="other">the collider</param>
+    void OnTriggerExit(Collider other) {
+        if (other.CompareTag("NPC")) {
+            // GameMaster reads this list on every tick as the room's occupants, so a removal takes
+            // effect on the next award or decay.
+            workersWithin.Remove(other.gameObject);
+        }
+    }
+}
