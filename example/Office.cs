@@ -14,6 +14,7 @@ public class Office
     public static readonly string[] WorkerNames = { "Ada", "Ben", "Cy" };
     public static readonly string[] IdealNames = { "Responsibility", "Oportunity", "Innovation" };
     public static readonly string[] StatNames = { "Interests", "Ideals", "Health", "Skills" };
+    public static readonly string[] HudTextNames = { "Name", "Interests", "Ideals", "Health", "Skills" };
 
     public readonly GameMaster gameMaster;
     public readonly playerHUD player;
@@ -31,7 +32,7 @@ public class Office
         player = playerObject.AddComponent<playerHUD>();
         player.hud = new GameObject("HUD").AddComponent<Canvas>();
         player.hud.enabled = false;
-        foreach (string text in new[] { "Name", "Interests", "Ideals", "Health", "Skills" }) {
+        foreach (string text in HudTextNames) {
             Child(player.hud.gameObject, text).AddComponent<Text>();
         }
         player.statPanel = new GameObject("StatPanel").AddComponent<Canvas>();

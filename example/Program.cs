@@ -8,6 +8,9 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 Office office = new Office();
+Dictionary<string, string> mouseMessages = new Dictionary<string, string> { ["click/2"] = "OnMouseUpAsButton", ["hover/2"] = "OnMouseEnter", ["unhover/2"] = "OnMouseExit" };
+string[] nodes = { "Panel", "Panel/Options", "Panel/Stats" };
+string[] answers = new[] { "Panel/Options/Talk" }.Concat(Office.StatNames.Select(stat => "Panel/Stats/" + stat)).ToArray();
 string line;
 while (!office.GameOver && (line = Console.ReadLine()) != null) {
     string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -24,7 +27,7 @@ if (office.GameOver) {
 string Run(string[] words)
 {
     string command = words[0] + "/" + words.Length;
-    string message = new Dictionary<string, string> { ["click/2"] = "OnMouseUpAsButton", ["hover/2"] = "OnMouseEnter", ["unhover/2"] = "OnMouseExit" }.GetValueOrDefault(command);
+    string message = mouseMessages.GetValueOrDefault(command);
     if (message != null) {
         GameObject target = office.Find(words[1]);
         if (target == null) {
@@ -71,8 +74,6 @@ string State()
         Worker.Ideals d = worker.workerIdeals;
         Worker.Health h = worker.workerHealth;
         Worker.Skills s = worker.workerSkills;
-        string[] nodes = { "Panel", "Panel/Options", "Panel/Stats" };
-        string[] answers = new[] { "Panel/Options/Talk" }.Concat(Office.StatNames.Select(stat => "Panel/Stats/" + stat)).ToArray();
         lines.Add($"{worker.workerName}: interests {i.getGames()} {i.getMovies()} {i.getFood()}, ideals {d.getResponsibitily()} {d.getOpportunity()} {d.getInnovation()}, "
             + $"health {h.getSocialHealth()} {h.getPhysicalHealth()} {h.getMentalHealth()}, skills {s.getCommunicationSkill()} {s.getPhysicalSkill()} {s.getTechSkill()}; "
             + $"exposure {i.getExposureLevel()} {d.getExposureLevel()} {h.getExposureLevel()} {s.getExposureLevel()}; "
@@ -80,7 +81,7 @@ string State()
             + "glimmers: " + string.Join(" ", answers.Where(answer => worker.transform.Find(answer + "/Glimmer").GetComponent<ParticleSystem>().isPlaying).Select(answer => answer.Split('/').Last())));
     }
     if (office.player.hud.enabled) {
-        lines.Add("HUD: " + string.Join(" | ", new[] { "Name", "Interests", "Ideals", "Health", "Skills" }.Select(text => office.player.hud.transform.Find(text).GetComponent<Text>().text)));
+        lines.Add("HUD: " + string.Join(" | ", Office.HudTextNames.Select(text => office.player.hud.transform.Find(text).GetComponent<Text>().text)));
         lines.Add("stat panel " + (office.player.statPanel.enabled ? "on" : "off") + ": " + string.Join(", ", Office.StatNames.Select(stat => {
             Transform slider = office.player.statPanel.transform.Find("Panel/" + stat + "Bar/StatBarBacking/Slider");
             Color color = slider.Find("Fill Area/Fill").GetComponent<Image>().color;

@@ -205,7 +205,7 @@ public class OfficeTests
         Assert.False(glimmer.isPlaying);
     }
 
-    private string[] HudTexts() => new[] { "Name", "Interests", "Ideals", "Health", "Skills" }.Select(text => office.player.hud.transform.Find(text).GetComponent<Text>().text).ToArray();
+    private string[] HudTexts() => Office.HudTextNames.Select(text => office.player.hud.transform.Find(text).GetComponent<Text>().text).ToArray();
 
     private void GetToKnowAdaBetter()
     {

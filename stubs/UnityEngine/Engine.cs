@@ -39,7 +39,7 @@ namespace UnityEngine
         {
             time += seconds;
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-            foreach (GameObject go in GameObject.all.ToArray()) {
+            foreach (GameObject go in GameObject.all) {
                 if (go.activeInHierarchy) {
                     foreach (Component component in go.components) {
                         if (component is MonoBehaviour behaviour) {
