@@ -7,6 +7,8 @@ using UnityEngine;
 public class withinThreshold : MonoBehaviour
 {
     public List<GameObject> workersWithin = new List<GameObject>();
+    // Every NPC collider inside, so a worker with two colliders leaves with its last one.
+    private List<Collider> collidersWithin = new List<Collider>();
 
     /// <summary>
     /// Collider class passively looking for player proximity.
@@ -15,6 +17,9 @@ public class withinThreshold : MonoBehaviour
     void OnTriggerEnter(Collider other) {
         // Tracks objects tagged NPC. The Contains check keeps a worker listed only once if Enter
         // fires again, for example from a second collider.
+        if (other.CompareTag("NPC") && !collidersWithin.Contains(other)) {
+            collidersWithin.Add(other);
+        }
         if (other.CompareTag("NPC") && !workersWithin.Contains(other.gameObject)) {
             workersWithin.Add(other.gameObject);
         }
@@ -25,7 +30,8 @@ public class withinThreshold : MonoBehaviour
     /// </summary>
     /// <param name="other">the collider</param>
     void OnTriggerExit(Collider other) {
-        if (other.CompareTag("NPC")) {
+        collidersWithin.Remove(other);
+        if (other.CompareTag("NPC") && !collidersWithin.Exists(inside => inside.gameObject == other.gameObject)) {
             // GameMaster reads this list on every tick as the room's occupants, so a removal takes
             // effect on the next award or decay.
             workersWithin.Remove(other.gameObject);
