@@ -12,7 +12,7 @@ public class Office
 {
     public static readonly string[] RoomNames = { "Communications", "Office", "Research", "Shipping" };
     public static readonly string[] WorkerNames = { "Ada", "Ben", "Cy" };
-    public static readonly string[] IdealNames = { "Responsibility", "Oportunity", "Innovation" };
+    public static readonly string[] IdealNames = { "Responsibility", "Opportunity", "Innovation" };
     public static readonly string[] StatNames = { "Interests", "Ideals", "Health", "Skills" };
     public static readonly string[] HudTextNames = { "Name", "Interests", "Ideals", "Health", "Skills" };
 

@@ -246,6 +246,12 @@ public class GameMaster : MonoBehaviour
         if (!checkRoomConnected(CommunicationsRoom)) {
             return false;
         }
+        // The other rooms must be linked too, but only while workers are in them.
+        foreach (GameObject room in new GameObject[] { OfficeRoom, ResearchRoom, ShippingRoom }) {
+            if (room.transform.Find("Threshold").GetComponent<withinThreshold>().workersWithin.Count > 0 && !checkRoomConnected(room)) {
+                return false;
+            }
+        }
 
         return true;
     }

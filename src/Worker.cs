@@ -145,7 +145,7 @@ public class Worker : MonoBehaviour {
             if (ideal == "Responsibility" && getResponsibitily() >= 5){
                 return true;
             }
-            if (ideal == "Oportunity" && getOpportunity() >= 5){
+            if (ideal == "Opportunity" && getOpportunity() >= 5){
                 return true;
             }
             if (ideal == "Innovation" && getInnovation() >= 5){

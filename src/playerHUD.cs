@@ -23,6 +23,8 @@ public class playerHUD : MonoBehaviour
         if (closestNPC != previousClosestNPC){
             previousClosestNPC = closestNPC;
             hud.enabled = true;
+            // Off until a stat of this NPC is known, so no bar of the previous NPC stays shown.
+            statPanel.enabled = false;
             // The name is reused below to build each sentence.
             Text nameText = hud.transform.Find("Name").GetComponent<Text>();
             // The closest NPC must carry a Worker component.
@@ -39,7 +41,7 @@ public class playerHUD : MonoBehaviour
                 case 1:
                 print("case 1");
                     interestText.text = "You're starting to get to know " + nameText.text + "'s interests";
-                    // The stat panel is switched on here and switched off only in hideNPCStats.
+                    // The stat panel is switched on here, once a stat of this NPC is known.
                     statPanel.enabled = true;
                     statPanel.transform.Find("Panel").Find("InterestsBar").GetComponent<StatLevel>().setStat(closestNPC.GetComponent<Worker>().workerInterests.averageInterests());
                     break;

@@ -55,7 +55,7 @@ public class OfficeTests
     }
 
     [Fact]
-    public void ConnectivityRisesWhenTheCommunicationsWorkersAreAllLinked()
+    public void ConnectivityRisesWhenTheWorkersOfEachRoomAreAllLinked()
     {
         office.Wait(2);
         Assert.Equal(0, master.connectivityPoints);
@@ -73,6 +73,11 @@ public class OfficeTests
         office.Wait(2);
         Assert.Equal(1, master.connectivityPoints);
         cy.workerInterests.setFood(4);
+        office.Wait(2);
+        Assert.Equal(1, master.connectivityPoints);
+        // Ada is linked alone in Communications, but Ben and Cy share no interest in Research.
+        office.Walk(ben, office.rooms["Research"]);
+        office.Walk(cy, office.rooms["Research"]);
         office.Wait(2);
         Assert.Equal(1, master.connectivityPoints);
     }
@@ -247,11 +252,15 @@ public class OfficeTests
     [Fact]
     public void HudShowsTheNearerOfTwoWorkers()
     {
+        ada.workerInterests.increaseExposure();
         office.Approach(ada);
         ben.gameObject.SendMessage("OnTriggerStay", office.player.GetComponent<Collider>());
         Assert.Equal("Ada", HudTexts()[0]);
+        Assert.True(office.player.statPanel.enabled);
         office.Approach(ben);
         Assert.Equal("Ben", HudTexts()[0]);
+        // Nothing of Ben is known yet, so Ada's bars are not left shown.
+        Assert.False(office.player.statPanel.enabled);
     }
 
     [Fact]

@@ -60,11 +60,11 @@ public class WorkerStatsTests
         ideals.setOpportunity(4);
         ideals.setInnovation(10);
         Assert.True(ideals.believesIdeal("Responsibility"));
-        Assert.False(ideals.believesIdeal("Oportunity"));
+        Assert.False(ideals.believesIdeal("Opportunity"));
         Assert.True(ideals.believesIdeal("Innovation"));
         ideals.setOpportunity(5);
-        Assert.True(ideals.believesIdeal("Oportunity"));
-        Assert.False(ideals.believesIdeal("Opportunity"));
+        Assert.True(ideals.believesIdeal("Opportunity"));
+        Assert.False(ideals.believesIdeal("Oportunity"));
         Assert.False(ideals.believesIdeal("innovation"));
     }
 
