@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -137,6 +138,16 @@ public class Office
         GameObject root = parts[0] == "GameMaster" ? gameMaster.gameObject : workers.TryGetValue(parts[0], out Worker worker) ? worker.gameObject : null;
         return root == null || parts.Length == 1 ? root : root.transform.Find(parts[1])?.gameObject;
     }
+
+    /// <summary>
+    /// The HUD's texts, in the order of HudTextNames.
+    /// </summary>
+    public string[] HudTexts() => HudTextNames.Select(text => player.hud.transform.Find(text).GetComponent<Text>().text).ToArray();
+
+    /// <summary>
+    /// The slider of a stat's bar on the stat panel; its child "Fill Area/Fill" holds the bar's colour.
+    /// </summary>
+    public Transform Slider(string stat) => player.statPanel.transform.Find("Panel/" + stat + "Bar/StatBarBacking/Slider");
 
     public static withinThreshold Threshold(GameObject room) => room.transform.Find("Threshold").GetComponent<withinThreshold>();
 

@@ -81,9 +81,9 @@ string State()
             + "glimmers: " + string.Join(" ", answers.Where(answer => worker.transform.Find(answer + "/Glimmer").GetComponent<ParticleSystem>().isPlaying).Select(answer => answer.Split('/').Last())));
     }
     if (office.player.hud.enabled) {
-        lines.Add("HUD: " + string.Join(" | ", Office.HudTextNames.Select(text => office.player.hud.transform.Find(text).GetComponent<Text>().text)));
+        lines.Add("HUD: " + string.Join(" | ", office.HudTexts()));
         lines.Add("stat panel " + (office.player.statPanel.enabled ? "on" : "off") + ": " + string.Join(", ", Office.StatNames.Select(stat => {
-            Transform slider = office.player.statPanel.transform.Find("Panel/" + stat + "Bar/StatBarBacking/Slider");
+            Transform slider = office.Slider(stat);
             Color color = slider.Find("Fill Area/Fill").GetComponent<Image>().color;
             return $"{stat} {slider.GetComponent<Slider>().value:0.00} (r {color.r:0.00} g {color.g:0.00} b {color.b:0.00})";
         })));

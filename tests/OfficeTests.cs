@@ -210,8 +210,6 @@ public class OfficeTests
         Assert.False(glimmer.isPlaying);
     }
 
-    private string[] HudTexts() => Office.HudTextNames.Select(text => office.player.hud.transform.Find(text).GetComponent<Text>().text).ToArray();
-
     private void GetToKnowAdaBetter()
     {
         foreach (string stat in Office.StatNames) {
@@ -227,22 +225,22 @@ public class OfficeTests
         office.Approach(ada);
         Assert.True(office.player.hud.enabled);
         Assert.False(office.player.statPanel.enabled);
-        Assert.Equal(new[] { "Ada" }.Concat(Office.StatNames.Select(stat => $"Get to know this worker's {stat.ToLower()} more")), HudTexts());
+        Assert.Equal(new[] { "Ada" }.Concat(Office.StatNames.Select(stat => $"Get to know this worker's {stat.ToLower()} more")), office.HudTexts());
 
         Click("Ada");
         Click("Ada/Panel/Options/Talk");
         GetToKnowAdaBetter();
-        Assert.Equal(new[] { "Ada" }.Concat(Office.StatNames.Select(stat => $"You're starting to get to know Ada's {stat.ToLower()}")), HudTexts());
+        Assert.Equal(new[] { "Ada" }.Concat(Office.StatNames.Select(stat => $"You're starting to get to know Ada's {stat.ToLower()}")), office.HudTexts());
         Assert.True(office.player.statPanel.enabled);
         float[] averages = { ada.workerInterests.averageInterests(), ada.workerIdeals.averageIdeals(), ada.workerHealth.averageHealth(), ada.workerSkills.averageSkill() };
         for (int stat = 0; stat < Office.StatNames.Length; stat++) {
-            Transform slider = office.player.statPanel.transform.Find("Panel/" + Office.StatNames[stat] + "Bar/StatBarBacking/Slider");
+            Transform slider = office.Slider(Office.StatNames[stat]);
             Assert.Equal(averages[stat], slider.GetComponent<Slider>().value);
             Assert.Equal(Color.Lerp(Color.red, Color.green, averages[stat]), slider.Find("Fill Area/Fill").GetComponent<Image>().color);
         }
 
         GetToKnowAdaBetter();
-        Assert.Equal(new[] { "Ada" }.Concat(Office.StatNames.Select(stat => $"You know Ada's {stat.ToLower()} well")), HudTexts());
+        Assert.Equal(new[] { "Ada" }.Concat(Office.StatNames.Select(stat => $"You know Ada's {stat.ToLower()} well")), office.HudTexts());
 
         office.Leave(ada);
         Assert.False(office.player.hud.enabled);
@@ -255,10 +253,10 @@ public class OfficeTests
         ada.workerInterests.increaseExposure();
         office.Approach(ada);
         ben.gameObject.SendMessage("OnTriggerStay", office.player.GetComponent<Collider>());
-        Assert.Equal("Ada", HudTexts()[0]);
+        Assert.Equal("Ada", office.HudTexts()[0]);
         Assert.True(office.player.statPanel.enabled);
         office.Approach(ben);
-        Assert.Equal("Ben", HudTexts()[0]);
+        Assert.Equal("Ben", office.HudTexts()[0]);
         // Nothing of Ben is known yet, so Ada's bars are not left shown.
         Assert.False(office.player.statPanel.enabled);
     }
