@@ -74,7 +74,7 @@ string State()
         Worker.Ideals d = worker.workerIdeals;
         Worker.Health h = worker.workerHealth;
         Worker.Skills s = worker.workerSkills;
-        lines.Add($"{worker.workerName}: interests {i.getGames()} {i.getMovies()} {i.getFood()}, ideals {d.getResponsibitily()} {d.getOpportunity()} {d.getInnovation()}, "
+        lines.Add($"{worker.workerName}: interests {i.getGames()} {i.getMovies()} {i.getFood()}, ideals {d.getResponsibility()} {d.getOpportunity()} {d.getInnovation()}, "
             + $"health {h.getSocialHealth()} {h.getPhysicalHealth()} {h.getMentalHealth()}, skills {s.getCommunicationSkill()} {s.getPhysicalSkill()} {s.getTechSkill()}; "
             + $"exposure {i.getExposureLevel()} {d.getExposureLevel()} {h.getExposureLevel()} {s.getExposureLevel()}; "
             + "shown: " + string.Join(" ", nodes.Where(node => worker.transform.Find(node).gameObject.activeInHierarchy).Select(node => node.Split('/').Last())) + "; "

@@ -80,7 +80,7 @@ public class GameMaster : MonoBehaviour
         print("Start");   
         // Both loops run until this GameObject is destroyed or deactivated. Each loop does its
         // work before its first wait, so the first award and decay happen on the first frame.
-        StartCoroutine(growthInterator());
+        StartCoroutine(growthIterator());
         StartCoroutine(decayIterator());
     }
 
@@ -88,7 +88,7 @@ public class GameMaster : MonoBehaviour
     /// Runs the growth method that rewards the player with points according to player's conditions and checks for a victory condition.
     /// </summary>
     /// <returns>none</returns>
-    private IEnumerator growthInterator ()
+    private IEnumerator growthIterator ()
     {
         while(true) {
             flourish();

@@ -3,7 +3,7 @@ using System;
 using UnityEngine.UI;
 /*
 Interests - Food, Games, Movies
-Values - Responsibility, Oppertunity, Innovation, 
+Values - Responsibility, Opportunity, Innovation, 
 Health - Social Health, Physical Health, Mental Health
 Monetary skills / abilities - communication, physical, technology
 */
@@ -113,12 +113,12 @@ public class Worker : MonoBehaviour {
 
     public class Ideals : Worker {
         private int exposureLevel;
-        private int responsibitily;
+        private int responsibility;
         private int opportunity;
         private int innovation;
 
         public Ideals() {
-            setResponsibitily(randomValue());
+            setResponsibility(randomValue());
             setOpportunity(randomValue());
             setInnovation(randomValue());
             setExposureLevel(0);
@@ -133,7 +133,7 @@ public class Worker : MonoBehaviour {
 		public float averageIdeals () {
             // Ideal setters store values without clamping, so this result is between 0 and 1 only
             // while values come from randomValue.
-            float averageResult = ( getResponsibitily() + getOpportunity() + getInnovation() ) / 3f;
+            float averageResult = ( getResponsibility() + getOpportunity() + getInnovation() ) / 3f;
             return averageResult/10;
         }
 
@@ -142,7 +142,7 @@ public class Worker : MonoBehaviour {
         /// other string, or a score under 5, returns false.
         /// </summary>
         public bool believesIdeal (string ideal) {
-            if (ideal == "Responsibility" && getResponsibitily() >= 5){
+            if (ideal == "Responsibility" && getResponsibility() >= 5){
                 return true;
             }
             if (ideal == "Opportunity" && getOpportunity() >= 5){
@@ -162,14 +162,14 @@ public class Worker : MonoBehaviour {
             }
         }
 
-        public int getResponsibitily() {
-            return responsibitily;
+        public int getResponsibility() {
+            return responsibility;
         }
         /// <summary>
         /// Stored as given with no clamping, unlike the Interests and Health setters.
         /// </summary>
-        public void setResponsibitily(int val){
-            responsibitily = val;
+        public void setResponsibility(int val){
+            responsibility = val;
         }
         public int getOpportunity() {
             return opportunity;

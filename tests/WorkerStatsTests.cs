@@ -21,7 +21,7 @@ public class WorkerStatsTests
         Worker worker = StartedWorker();
         foreach (int score in new[] {
             worker.workerInterests.getGames(), worker.workerInterests.getMovies(), worker.workerInterests.getFood(),
-            worker.workerIdeals.getResponsibitily(), worker.workerIdeals.getOpportunity(), worker.workerIdeals.getInnovation(),
+            worker.workerIdeals.getResponsibility(), worker.workerIdeals.getOpportunity(), worker.workerIdeals.getInnovation(),
             worker.workerSkills.getCommunicationSkill(), worker.workerSkills.getPhysicalSkill(), worker.workerSkills.getTechSkill() }) {
             Assert.InRange(score, 0, 10);
         }
@@ -56,7 +56,7 @@ public class WorkerStatsTests
     public void BelievesIdealFromFiveForTheThreeLiteralsOnly()
     {
         Worker.Ideals ideals = StartedWorker().workerIdeals;
-        ideals.setResponsibitily(5);
+        ideals.setResponsibility(5);
         ideals.setOpportunity(4);
         ideals.setInnovation(10);
         Assert.True(ideals.believesIdeal("Responsibility"));
