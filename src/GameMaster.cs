@@ -162,10 +162,10 @@ public class GameMaster : MonoBehaviour
     /// </summary>
     public void flourish ()
     {
-        // cpp counts believers in the company ideal. h stays true only if every NPC is healthy,
-        // and it also stays true when there are no NPCs.
-        int cpp = 0;
-        bool h = true;
+        // allHealthy stays true only if every NPC is healthy, and it also stays true when there
+        // are no NPCs.
+        int believers = 0;
+        bool allHealthy = true;
         for (int i = 0; i < npcs.transform.childCount; i++)
         {
             // Each child of npcs must hold its Worker on its own first child.
@@ -173,12 +173,12 @@ public class GameMaster : MonoBehaviour
 
             // check how many workers believe the company ideal
             if (companyIdeal != string.Empty && npc.GetComponent<Worker>().workerIdeals.believesIdeal(companyIdeal)) {
-                cpp++;
+                believers++;
             }
 
             // check if all workers are healthy for health condition
             if (!npc.GetComponent<Worker>().workerHealth.isHealthy()) {
-                h = false;
+                allHealthy = false;
             }
         }
 
@@ -211,12 +211,12 @@ public class GameMaster : MonoBehaviour
         }
 
         // check how many workers believe the company ideal
-        if (Random.value < (float)cpp / (float)npcs.transform.childCount) {
+        if (Random.value < (float)believers / (float)npcs.transform.childCount) {
             idealismPoints++;
         }
 
         // check if all workers are healthy for health condition
-        if (h) {
+        if (allHealthy) {
             healthPoints++;
         }
     
@@ -312,14 +312,14 @@ public class GameMaster : MonoBehaviour
         copy.Remove(personToProcess);
         queue.Remove(personToProcess);
 
-        foreach (GameObject people in copy)
+        foreach (GameObject person in copy)
         {
             // Two workers link when both score 5 or more in the same interest. && binds before ||,
             // so each line tests one interest. Food scores of 6 and 5 link; 4 and 9 do not.
-            if (people.GetComponent<Worker>().workerInterests.getFood() >= 5 && personToProcess.GetComponent<Worker>().workerInterests.getFood() >= 5 || 
-                people.GetComponent<Worker>().workerInterests.getGames() >= 5 && personToProcess.GetComponent<Worker>().workerInterests.getGames() >= 5 || 
-                people.GetComponent<Worker>().workerInterests.getMovies() >= 5 && personToProcess.GetComponent<Worker>().workerInterests.getMovies() >= 5) {
-                    queue.Insert(0, people);
+            if (person.GetComponent<Worker>().workerInterests.getFood() >= 5 && personToProcess.GetComponent<Worker>().workerInterests.getFood() >= 5 || 
+                person.GetComponent<Worker>().workerInterests.getGames() >= 5 && personToProcess.GetComponent<Worker>().workerInterests.getGames() >= 5 || 
+                person.GetComponent<Worker>().workerInterests.getMovies() >= 5 && personToProcess.GetComponent<Worker>().workerInterests.getMovies() >= 5) {
+                    queue.Insert(0, person);
             }
         }
     }

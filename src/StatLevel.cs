@@ -6,14 +6,14 @@ using UnityEngine.UI;
 /// </summary>
 public class StatLevel : MonoBehaviour
 {
-    private GameObject startSpot;
+    private GameObject slider;
 
     /// <summary>
     /// Starts a stat bar.
     /// </summary>
     public void Start() {
         // The slider is looked up once here, so setStat depends on Start having run.
-        startSpot = transform.Find("StatBarBacking").Find("Slider").gameObject;
+        slider = transform.Find("StatBarBacking").Find("Slider").gameObject;
     }
 
     /// <summary>
@@ -21,9 +21,9 @@ public class StatLevel : MonoBehaviour
     /// </summary>
     /// <param name="myValue">the current value of said respective stat</param>
     public void setStat(float myValue) {
-        startSpot.GetComponent<Slider>().value = myValue;
+        slider.GetComponent<Slider>().value = myValue;
         // Color.Lerp clamps its factor to 0..1, so 0 is red, 1 is green and 0.5 is halfway. The
         // Slider also clamps its value to its range.
-        startSpot.transform.Find("Fill Area").Find("Fill").GetComponent<Image>().color = Color.Lerp(Color.red, Color.green, myValue);
+        slider.transform.Find("Fill Area").Find("Fill").GetComponent<Image>().color = Color.Lerp(Color.red, Color.green, myValue);
     }
 }
