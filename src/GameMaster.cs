@@ -211,7 +211,7 @@ public class GameMaster : MonoBehaviour
         }
 
         // check how many workers believe the company ideal
-        if (Random.value < (float)believers / (float)npcs.transform.childCount) {
+        if (Random.value < (float)believers / npcs.transform.childCount) {
             idealismPoints++;
         }
 

@@ -16,7 +16,7 @@ public class Worker : MonoBehaviour {
     public Skills workerSkills;
 
     // Bounds for clamped worker stats.
-    private static int MIN_SCORE_VAL;
+    private static int MIN_SCORE_VAL = 0;
     private static int MAX_SCORE_VAL = 10;
 
     // Hover Objects
@@ -56,7 +56,7 @@ public class Worker : MonoBehaviour {
             // the division by 10.
             float averageResult = ((getGames() + getMovies() + getFood()) / 3f);
             // Interest scores are clamped to 0 to 10, so this result stays between 0 and 1.
-            return averageResult/10;
+            return averageResult/MAX_SCORE_VAL;
         }
 
         // increases the worker interest exposure level to the given child by 1 up to a maximum of 2. not effecting interest values
@@ -134,7 +134,7 @@ public class Worker : MonoBehaviour {
             // Ideal setters store values without clamping, so this result is between 0 and 1 only
             // while values come from randomValue.
             float averageResult = ( getResponsibility() + getOpportunity() + getInnovation() ) / 3f;
-            return averageResult/10;
+            return averageResult/MAX_SCORE_VAL;
         }
 
         /// <summary>
@@ -225,7 +225,7 @@ public class Worker : MonoBehaviour {
         public float averageHealth () {
             // Health scores are clamped, so this result stays between 0 and 1.
             float averageResult = ( getSocialHealth() + getPhysicalHealth() + getMentalHealth() ) / 3f;
-            return averageResult/10;
+            return averageResult/MAX_SCORE_VAL;
         }
 
         // checks if the worker is healthy (scores 5 and above in all health values)
@@ -309,7 +309,7 @@ public class Worker : MonoBehaviour {
             // Skill setters store values without clamping, so this result is between 0 and 1 only
             // while values come from randomValue.
             float averageResult = ( getCommunicationSkill() + getPhysicalSkill() + getTechSkill() ) / 3f;
-            return averageResult/10;
+            return averageResult/MAX_SCORE_VAL;
         }
         // increases the worker skill exposure level to the given child by 1 up to a maximum of 2. not effecting skill values
         public void increaseExposure() {
@@ -363,8 +363,7 @@ public class Worker : MonoBehaviour {
         // Each Range(1, 7) call returns 1 to 6, since the int overload excludes the upper bound,
         // so the sum minus 2 is 0 to 10, matching the score bounds. Values near 5 are most likely
         // (6 of 36 rolls) and 0 or 10 the least (1 of 36 each).
-        int val = (UnityEngine.Random.Range (1, 7) + UnityEngine.Random.Range (1, 7))-2;
-        return val;  
+        return (UnityEngine.Random.Range (1, 7) + UnityEngine.Random.Range (1, 7))-2;
     }
 
     //checks if the child has been exposed
